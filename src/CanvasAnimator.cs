@@ -18,6 +18,7 @@ public static class CanvasAnimator
 
 		switch(type)
 		{
+			case AnimationType.Shake:
 			case AnimationType.Emphasize:
 				Color cColor = txt.color;
 				float duration = 0.5f;

@@ -85,6 +85,8 @@ namespace BralaDor.Controllers {
 				return;
 			}
 
+			SetKeybordInput();
+
 			//Move gun baces on pressed button
 			isMoving = false;
 			// A button counts as held while its value is above zero; each held frame adds

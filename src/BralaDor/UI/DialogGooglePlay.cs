@@ -52,8 +52,8 @@ namespace BralaDor.UI
 		
 		private void MessageConnected(ConnectStatus status)
 		{
-			// Only Disconnected and Connecting show a message; Connected shows nothing.
-			if(status == ConnectStatus.Disconnected)
+			// Only None (not signed in) and Connecting show a message; Connected shows nothing.
+			if(status == ConnectStatus.None)
 			{
 				toast.showToastOnUiThread(Lang._("Not connected yet. Please wait or click the Connect button."));
 			}
@@ -67,7 +67,7 @@ namespace BralaDor.UI
 		public void OnConnectClick()
 		{
 			ConnectStatus status = GPGSController.s_Instance.GetConnectStatus();
-			if(status == ConnectStatus.Disconnected)
+			if(status == ConnectStatus.None)
 			{
 				GPGSController.s_Instance.Connect();
 				// Status is set to Connecting here so the toast reports the attempt just started.

@@ -1,0 +1,5 @@
+public enum AnimationType
+{
+	Shake,
+	Emphasize
+}

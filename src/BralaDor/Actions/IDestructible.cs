@@ -1,0 +1,7 @@
+namespace BralaDor.Actions
+{
+	public interface IDestructible
+	{
+		void DoDestruct();
+	}
+}

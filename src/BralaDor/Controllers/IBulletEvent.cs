@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace BralaDor.Controllers
+{
+	public interface IBulletEvent : IEventSystemHandler
+	{
+		void OnDeactivateBullet(GameObject bullet);
+	}
+}

@@ -1,0 +1,9 @@
+namespace BralaDor.Targets
+{
+	public enum ActivatorAction
+	{
+		On,
+		Off,
+		Trigger
+	}
+}

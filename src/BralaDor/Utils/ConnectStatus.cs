@@ -1,0 +1,10 @@
+namespace BralaDor.Utils
+{
+	public enum ConnectStatus
+	{
+		None,
+		Connecting,
+		Connected,
+		Disconnected
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine: Canvas and CanvasGroup.
+namespace UnityEngine
+{
+	public sealed class Canvas : Behaviour
+	{
+		public float scaleFactor { get; set; } = 1f;
+	}
+
+	public sealed class CanvasGroup : Behaviour
+	{
+		public float alpha { get; set; } = 1f;
+
+		public bool interactable { get; set; } = true;
+
+		public bool blocksRaycasts { get; set; } = true;
+	}
+}

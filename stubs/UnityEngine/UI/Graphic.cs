@@ -1,0 +1,49 @@
+// Stand-in for the Unity engine: UI graphics (Graphic, MaskableGraphic, Text, Image); nothing is drawn.
+namespace UnityEngine.UI
+{
+	public abstract class Graphic : EventSystems.UIBehaviour
+	{
+		private Color m_Color = Color.white;
+
+		public virtual Color color
+		{
+			get => m_Color;
+			set => m_Color = value;
+		}
+
+		public RectTransform rectTransform => transform as RectTransform;
+	}
+
+	public abstract class MaskableGraphic : Graphic
+	{
+	}
+
+	public class Text : MaskableGraphic
+	{
+		private string m_Text = "";
+		private int m_FontSize = 14;
+
+		public virtual string text
+		{
+			get => m_Text;
+			set => m_Text = value ?? "";
+		}
+
+		public int fontSize
+		{
+			get => m_FontSize;
+			set => m_FontSize = value;
+		}
+	}
+
+	public class Image : MaskableGraphic
+	{
+		private Sprite m_Sprite;
+
+		public Sprite sprite
+		{
+			get => m_Sprite;
+			set => m_Sprite = value;
+		}
+	}
+}
