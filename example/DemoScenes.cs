@@ -235,7 +235,7 @@ public static class DemoScenes
         preview.previewScreen = Ui("PreviewScreen", previewPanel);
         Label(preview.previewScreen.transform, "PreviewHint", "Look around the level");
         preview.buttonPreview = Btn(previewPanel, "ButtonPreview", "Preview");
-        preview.textButtonPreview = preview.buttonPreview.GetComponentInChildren<Text>();
+        preview.textButtonPreview = preview.buttonPreview.GetComponentInChildren<Text>(true);
         UnityAction<bool> vision = on => preview.SetInfoPanelsVision();
         preview.toggleAims = Tgl(targets, "ToggleAims", "Enemies", vision);
         preview.toggleTargets0 = Tgl(targets, "ToggleDanger", "Danger", vision);
@@ -317,7 +317,7 @@ public static class DemoScenes
         results.previewControl = Ui("ResultPreviewControl", panel);
         Label(results.previewControl.transform, "ResultPreviewHint", "Look around the level");
         results.buttonPreview = Btn(panel, "ButtonResultPreview", "Preview");
-        results.textButtonPreview = results.buttonPreview.GetComponentInChildren<Text>();
+        results.textButtonPreview = results.buttonPreview.GetComponentInChildren<Text>(true);
         results.buttonNextLevel = Btn(panel, "ButtonNextLevel", "Next", game.NextLevel, click);
         Btn(panel, "ButtonResultRestart", "Restart", game.RestartLevel, click);
         Btn(panel, "ButtonResultLevels", "Levels", () => game.ShowLevels(-1), click);
@@ -484,7 +484,7 @@ public static class DemoScenes
         lift.isLoopBack = true;
     }
 
-    // Location 2, level 1: a score limit; aims, a tower a ram can break, a timer bomb, a car on waypoints with a switch, a lamp on a joint, a collider ring.
+    // Location 2, level 1: a score limit; aims, a tower a ram can break (it stops at the wall), a timer bomb, a car on waypoints with a switch, a lamp on a joint, a collider ring.
     static void BuildLevel21()
     {
         Transform scene = Level(0, 0, 30);
@@ -497,6 +497,7 @@ public static class DemoScenes
         ram.direction = Vector3.back;
         ram.velocity = 2;
         ram.type = TargetHelperDestructor.Type.Destruction;
+        Block("Wall", scene, new Vector3(0, 1, -11), new Vector3(6, 2, 0.5f)).tag = "target_static";
 
         GameObject timeBomb = Block("TimeBomb", scene, new Vector3(6, 0.5f, -3), Vector3.one);
         timeBomb.AddComponent<AudioSource>();
@@ -564,7 +565,7 @@ public static class DemoScenes
         TargetDestructibleObject target = go.AddComponent<TargetDestructibleObject>();
         target.score = score;
         target.isDestructive = destructive;
-        target.deleteAfterDestroy = !destructive;
+        target.deleteAfterDestroy = true;
         target.destructiveForce = 5;
         return target;
     }

@@ -11,17 +11,18 @@ using UnityEngine.UI;
 public static class Program
 {
     const string Help = @"Commands, one a line:
-  wait <seconds>    let time pass
-  press <key>       hold a key down (KeyCode names: Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow)
-  release <key>     let the key go
-  tap <key>         press and release the key
-  click <name>      click the active button or toggle with that object name
-  hit <name>        the bullet in flight hits that object
-  collide <a> <b>   the two objects touch ('bullet' is the bullet in flight)
-  trigger <a> <b>   object b enters trigger a ('bullet' is the bullet in flight)
-  screen            the game state, the targets and the active GUI panels with their texts and buttons
-  help              this list
-  quit              end the program";
+  wait <seconds>                      let time pass
+  press <key>                         hold a key down (KeyCode names: Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow)
+  release <key>                       let the key go
+  tap <key>                           press and release the key
+  click <name>                        click the active button or toggle with that object name
+  hit <name>                          the bullet in flight hits that object
+  collide <a> <b> [enter|stay|exit]   the two objects touch ('bullet' is the bullet in flight)
+  trigger <a> <b> [enter|stay|exit]   object b enters (stays in, leaves) trigger a
+  screen                              the game state, the gun's angles, the targets and the active GUI panels with their texts and buttons
+  help                                this list
+  quit                                end the program
+A # starts a comment.";
 
     public static void Main()
     {
@@ -42,7 +43,7 @@ public static class Program
     // Runs one command and at least one frame after it; false when the program is to end.
     public static bool Execute(string line)
     {
-        string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        string[] words = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
         {
             return true;
@@ -59,6 +60,11 @@ public static class Program
             "screen" or "help" or "quit" => 0,
             _ => -1
         };
+        ContactPhase phase = ContactPhase.Enter;
+        if (argCount == 2 && words.Length == 4 && Enum.TryParse(words[3], true, out phase))
+        {
+            argCount = 3;
+        }
         if (argCount < 0 || words.Length != argCount + 1)
         {
             Console.WriteLine(argCount < 0 ? "Unknown command: " + words[0] + ". Type help." : "Usage: see help.");
@@ -101,13 +107,17 @@ public static class Program
                 Click(Find(words[1]));
                 break;
             case "hit":
-                Contact(Find("bullet"), Find(words[1]), false);
+                GameObject bullet = Find("bullet");
+                if (bullet)
+                {
+                    Contact(bullet, Find(words[1]), false, phase);
+                }
                 break;
             case "collide":
-                Contact(Find(words[1]), Find(words[2]), false);
+                Contact(Find(words[1]), Find(words[2]), false, phase);
                 break;
             case "trigger":
-                Contact(Find(words[1]), Find(words[2]), true);
+                Contact(Find(words[1]), Find(words[2]), true, phase);
                 break;
             case "screen":
                 Screen();
@@ -172,17 +182,17 @@ public static class Program
         }
     }
 
-    static void Contact(GameObject a, GameObject b, bool trigger)
+    static void Contact(GameObject a, GameObject b, bool trigger, ContactPhase phase)
     {
         if (a && b)
         {
             if (trigger)
             {
-                EngineHost.Trigger(a, b);
+                EngineHost.Trigger(a, b, phase);
             }
             else
             {
-                EngineHost.Collide(a, b);
+                EngineHost.Collide(a, b, phase);
             }
         }
     }
@@ -190,7 +200,9 @@ public static class Program
     static void Screen()
     {
         GameController game = GameController.s_Instance;
-        Console.WriteLine("state: " + game.GetGameState() + ", time scale " + Time.timeScale + ", camera " + CameraController.s_Instance.GetActiveCamera().name);
+        GunController gun = GunController.s_Instance;
+        Console.WriteLine("state: " + game.GetGameState() + ", time scale " + Time.timeScale + ", camera " + CameraController.s_Instance.GetActiveCamera().name
+            + ", gun angles: up " + (int)Math.Round(gun.GetAngleV()) + ", right " + (int)Math.Round(gun.GetAngleH()));
         if (game.sceneRoot)
         {
             Console.WriteLine("targets: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Target>().Select(t => t.name).Distinct()));

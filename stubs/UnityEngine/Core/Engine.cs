@@ -610,13 +610,13 @@ namespace UnityEngine
 			}
 		}
 
+		// Behaviours enabled during a pass wait for the next one.
 		private static void CallAll(Msg msg)
 		{
-			int count = s_Behaviours.Count;
-			for (int i = 0; i < count; i++)
+			List<MonoBehaviour> due = s_Behaviours.FindAll(mb => !mb.m_Destroyed && mb.m_Started && mb.m_EnabledState);
+			foreach (MonoBehaviour mb in due)
 			{
-				MonoBehaviour mb = s_Behaviours[i];
-				if (!mb.m_Destroyed && mb.m_Started && mb.m_EnabledState)
+				if (!mb.m_Destroyed && mb.m_EnabledState)
 				{
 					Messages.Send(mb, msg);
 				}
