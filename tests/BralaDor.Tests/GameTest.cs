@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using BralaDor.Controllers;
+using BralaDor.Utils;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -69,8 +70,14 @@ public abstract class GameTest : IDisposable
 		Do("click ButtonSkipPreview", "wait 0.1");
 	}
 
+	// Opens a level in the saved progress, as winning the level before it does.
+	protected static void Unlock(int location, int level)
+	{
+		GameResultsController.s_Instance.AddLevelResults(location, level, new LevelResults(), true);
+	}
+
 	protected static void Fire()
 	{
-		Do("wait 1.1", "tap Space");
+		Do("wait 1.5", "tap Space");
 	}
 }

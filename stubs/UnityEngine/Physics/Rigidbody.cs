@@ -19,11 +19,26 @@ namespace UnityEngine
 			set => m_Mass = value > 0f ? value : 1e-7f;
 		}
 
+		private bool m_IsKinematic;
+
 		public float drag { get; set; }
 
 		public float angularDrag { get; set; } = 0.05f;
 
-		public bool isKinematic { get; set; }
+		// A body made kinematic stops: it moves only when its transform is set.
+		public bool isKinematic
+		{
+			get => m_IsKinematic;
+			set
+			{
+				m_IsKinematic = value;
+				if (value)
+				{
+					m_Velocity = Vector3.zero;
+					m_AngularVelocity = Vector3.zero;
+				}
+			}
+		}
 
 		public bool useGravity { get; set; } = true;
 
