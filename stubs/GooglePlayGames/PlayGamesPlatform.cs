@@ -43,11 +43,6 @@ namespace GooglePlayGames
         {
             Debug.Log("Play Games: Leaderboards page shown");
         }
-
-        public void Authenticate(ILocalUser user, Action<bool> callback)
-        {
-            user.Authenticate(callback);
-        }
     }
 
     class PlayGamesLocalUser : ILocalUser

@@ -36,6 +36,10 @@ public class LevelFlowTests : GameTest
 		Assert.Null(Find("PreviewTargets"));
 		Assert.True(PreviewController.s_Instance.IsActive());
 		Assert.NotEqual(camera, CameraController.s_Instance.previewCamera.transform.position);
+		EngineHost.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(5, 0) });
+		Do("wait 0.1");
+		EngineHost.SetTouches();
+		Assert.False(PreviewController.s_Instance.isPlaying());
 		Do("tap Escape");
 		Assert.Equal(GameState.Game, State);
 		Assert.Equal(1f, Time.timeScale);

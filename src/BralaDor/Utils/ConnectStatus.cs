@@ -4,7 +4,6 @@ namespace BralaDor.Utils
 	{
 		None,
 		Connecting,
-		Connected,
-		Disconnected
+		Connected
 	}
 }

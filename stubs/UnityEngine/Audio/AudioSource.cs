@@ -11,15 +11,13 @@ namespace UnityEngine
 
 		public int samples { get; private set; }
 
-		public int channels { get; private set; }
-
 		public int frequency { get; private set; }
 
 		public float length => frequency > 0 ? (float)samples / frequency : 0f;
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
@@ -27,9 +25,7 @@ namespace UnityEngine
 	{
 		private AudioClip m_Clip;
 		private float m_Volume = 1f;
-		private float m_Pitch = 1f;
 		private bool m_Loop;
-		private bool m_Mute;
 		[NonSerialized]
 		private bool m_Playing;
 		[NonSerialized]
@@ -49,28 +45,10 @@ namespace UnityEngine
 			set => m_Volume = Mathf.Clamp01(value);
 		}
 
-		public float pitch
-		{
-			get => m_Pitch;
-			set => m_Pitch = value;
-		}
-
 		public bool loop
 		{
 			get => m_Loop;
 			set => m_Loop = value;
-		}
-
-		public bool mute
-		{
-			get => m_Mute;
-			set => m_Mute = value;
-		}
-
-		public float time
-		{
-			get => m_Time;
-			set => m_Time = value < 0f ? 0f : value;
 		}
 
 		public bool isPlaying => m_Playing;
@@ -116,10 +94,6 @@ namespace UnityEngine
 		{
 		}
 
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-		}
-
 		internal override void EngineDisabled() => Stop();
 
 		internal static void Advance(float dt)
@@ -128,7 +102,7 @@ namespace UnityEngine
 			{
 				if (c is AudioSource source && source.m_Playing && !source.m_Destroyed)
 				{
-					source.m_Time += dt * Mathf.Abs(source.m_Pitch);
+					source.m_Time += dt;
 					float length = source.m_Clip != null ? source.m_Clip.length : 0f;
 					if (source.m_Time >= length)
 					{

@@ -86,7 +86,6 @@ namespace UnityEngine
 			GameObject go = new GameObject(source.name, source.m_Transform is RectTransform);
 			go.tag = source.tag;
 			go.layer = source.layer;
-			go.hideFlags = source.hideFlags;
 			go.m_ActiveSelf = source.m_ActiveSelf;
 			go.m_Transform.CopyPoseFrom(source.m_Transform);
 			map[source] = go;

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: Component and Behaviour (enabled, with OnEnable/OnDisable).
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -36,12 +34,6 @@ namespace UnityEngine
 		public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-
-		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-
-		public Component GetComponent(string type) => m_GameObject.GetComponent(type);
-
-		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
 

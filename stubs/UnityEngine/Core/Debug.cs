@@ -14,17 +14,9 @@ namespace UnityEngine
 
 		public static void Log(object message) => Write(message);
 
-		public static void Log(object message, Object context) => Write(message);
-
-		public static void LogFormat(string format, params object[] args) => Write(string.Format(format, args));
-
 		public static void LogWarning(object message) => Write(message);
 
-		public static void LogWarning(object message, Object context) => Write(message);
-
 		public static void LogError(object message) => Write(message);
-
-		public static void LogError(object message, Object context) => Write(message);
 
 		public static void LogException(Exception exception)
 		{

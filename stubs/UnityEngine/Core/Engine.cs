@@ -365,7 +365,6 @@ namespace UnityEngine
 			Apply(built);
 			if (op != null)
 			{
-				op.progress = 1f;
 				op.isDone = true;
 			}
 			SceneManagement.SceneManager.RaiseActiveSceneChanged(new SceneManagement.Scene(old), new SceneManagement.Scene(scene));

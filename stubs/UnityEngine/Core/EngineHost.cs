@@ -44,18 +44,6 @@ namespace UnityEngine
 
 		public static void Frame() => Engine.Frame(s_FrameStep);
 
-		public static void Run(float seconds)
-		{
-			double end = Time.s_UnscaledTime + seconds;
-			do
-			{
-				Frame();
-			}
-			while (Time.s_UnscaledTime < end - Coroutines.TimeEpsilon);
-		}
-
-		public static int FrameCount => Time.s_FrameCount;
-
 		// input
 
 		public static void KeyDown(KeyCode key) => Input.QueueKey(key, true);
@@ -69,8 +57,8 @@ namespace UnityEngine
 		public static void Collide(GameObject a, GameObject b, ContactPhase phase = ContactPhase.Enter, Vector3 impulse = default)
 		{
 			Msg msg = phase == ContactPhase.Enter ? Msg.OnCollisionEnter : phase == ContactPhase.Stay ? Msg.OnCollisionStay : Msg.OnCollisionExit;
-			Collision forA = new Collision(b, a, impulse);
-			Collision forB = new Collision(a, b, impulse);
+			Collision forA = new Collision(b, impulse);
+			Collision forB = new Collision(a, impulse);
 			Engine.SendContact(a, msg, forA);
 			Engine.SendContact(b, msg, forB);
 		}
@@ -85,12 +73,6 @@ namespace UnityEngine
 		}
 
 		// player settings
-
-		public static void SetScreenSize(int width, int height)
-		{
-			Screen.s_Width = width;
-			Screen.s_Height = height;
-		}
 
 		public static string PersistentDataPath { get; set; }
 

@@ -6,12 +6,8 @@ namespace UnityEngine
 {
 	public enum PrimitiveType
 	{
-		Sphere,
-		Capsule,
-		Cylinder,
-		Cube,
-		Plane,
-		Quad
+		Sphere = 0,
+		Cube = 3
 	}
 
 	public sealed class GameObject : Object
@@ -50,8 +46,6 @@ namespace UnityEngine
 
 		public Transform transform => m_Transform;
 
-		public GameObject gameObject => this;
-
 		public int layer { get; set; }
 
 		public string tag
@@ -74,8 +68,6 @@ namespace UnityEngine
 				return parent == null || parent.m_GameObject.activeInHierarchy;
 			}
 		}
-
-		public SceneManagement.Scene scene => new SceneManagement.Scene(m_Scene);
 
 		public bool CompareTag(string tag) => m_Tag == tag;
 
@@ -123,18 +115,6 @@ namespace UnityEngine
 			return default;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (type.IsInstanceOfType(c))
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in m_Components)
@@ -145,19 +125,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> result = new List<T>();
-			foreach (Component c in m_Components)
-			{
-				if (c is T t)
-				{
-					result.Add(t);
-				}
-			}
-			return result.ToArray();
 		}
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)

@@ -12,19 +12,9 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
 
-		public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
-
-		public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
-
-		public void StopAllCoroutines() => Coroutines.StopAll(this);
-
 		public void Invoke(string methodName, float time) => Coroutines.Invoke(this, methodName, time);
 
 		public bool IsInvoking(string methodName) => Coroutines.IsInvoking(this, methodName);
-
-		public bool IsInvoking() => Coroutines.IsInvoking(this, null);
-
-		public void CancelInvoke(string methodName) => Coroutines.CancelInvoke(this, methodName);
 
 		public void CancelInvoke() => Coroutines.CancelInvoke(this, null);
 	}

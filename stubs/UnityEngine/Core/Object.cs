@@ -4,19 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
-	}
-
 	public class Object
 	{
 		private static int s_NextInstanceID;
@@ -36,8 +23,6 @@ namespace UnityEngine
 			get => GetName();
 			set => SetName(value);
 		}
-
-		public HideFlags hideFlags { get; set; }
 
 		internal virtual string GetName() => m_Name;
 
@@ -100,29 +85,13 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, null);
 
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false, null);
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-			=> Cloner.Clone(original, parent, instantiateInWorldSpace, null);
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 			=> Cloner.Clone(original, null, true, (position, rotation));
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-			=> Cloner.Clone(original, parent, true, (position, rotation));
-
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-			=> (T)Instantiate((Object)original, parent, worldPositionStays);
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 			=> (T)Instantiate((Object)original, position, rotation);
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-			=> (T)Instantiate((Object)original, position, rotation, parent);
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
@@ -144,7 +113,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static Object[] FindObjectsOfType(Type type) => new List<Object>(Engine.FindObjects(type)).ToArray();
 	}
 }

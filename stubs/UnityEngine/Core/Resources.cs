@@ -9,31 +9,18 @@ namespace UnityEngine
 	{
 		private readonly byte[] m_Bytes;
 
-		public TextAsset() : this("")
-		{
-		}
-
-		public TextAsset(string text)
-		{
-			m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			m_Bytes = bytes;
 		}
 
 		public string text => new StreamReader(new MemoryStream(m_Bytes), Encoding.UTF8, true).ReadToEnd();
-
-		public byte[] bytes => (byte[])m_Bytes.Clone();
 	}
 
 	public static class Resources
 	{
 		private static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", "" };
 		private static readonly string[] s_ImageExtensions = { ".png", ".jpg", ".jpeg" };
-
-		public static Object Load(string path) => Load(path, typeof(Object));
 
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
@@ -57,9 +44,7 @@ namespace UnityEngine
 				{
 					if (File.Exists(basePath + ext))
 					{
-						Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
-						sprite.name = name;
-						return sprite;
+						return new Sprite { name = name };
 					}
 				}
 			}

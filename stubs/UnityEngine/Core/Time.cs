@@ -41,12 +41,6 @@ namespace UnityEngine
 			s_UnscaledTime += step;
 		}
 
-		public static float time => (float)s_Time;
-
-		public static float unscaledTime => (float)s_UnscaledTime;
-
-		public static float realtimeSinceStartup => (float)s_UnscaledTime;
-
 		public static float deltaTime => s_InFixed ? s_FixedDeltaTime * s_FrameScale : s_DeltaTime;
 
 		public static float unscaledDeltaTime => s_UnscaledDeltaTime;
@@ -62,7 +56,5 @@ namespace UnityEngine
 			get => s_TimeScale;
 			set => s_TimeScale = value < 0f ? 0f : value;
 		}
-
-		public static int frameCount => s_FrameCount;
 	}
 }

@@ -24,19 +24,6 @@ namespace UnityEngine
 			set => SetParent(value, true);
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null)
-				{
-					t = t.m_Parent;
-				}
-				return t;
-			}
-		}
-
 		public int childCount => m_Children.Count;
 
 		public bool IsChildOf(Transform parent)
@@ -96,12 +83,6 @@ namespace UnityEngine
 			set => m_LocalScale = value;
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get => m_LocalRotation.eulerAngles;
-			set => m_LocalRotation = Quaternion.Euler(value);
-		}
-
 		public Vector3 position
 		{
 			get => m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition);
@@ -142,8 +123,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
-		public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
 		public void SetParent(Transform p) => SetParent(p, true);
 
@@ -203,12 +182,6 @@ namespace UnityEngine
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
 			=> Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
 
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			Vector3 worldAxis = relativeTo == Space.Self ? TransformDirection(axis) : axis;
-			rotation = Quaternion.AngleAxis(angle, worldAxis) * rotation;
-		}
-
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -223,19 +196,6 @@ namespace UnityEngine
 
 		public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
 			=> Translate(new Vector3(x, y, z), relativeTo);
-
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-		{
-			Vector3 direction = worldPosition - position;
-			if (direction.sqrMagnitude > 0f)
-			{
-				rotation = Quaternion.LookRotation(direction, worldUp);
-			}
-		}
 
 		internal virtual void CopyPoseFrom(Transform source)
 		{

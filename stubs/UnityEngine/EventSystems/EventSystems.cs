@@ -11,19 +11,12 @@ namespace UnityEngine.EventSystems
 	{
 	}
 
-	public class EventSystem : UIBehaviour
-	{
-	}
-
 	public abstract class AbstractEventData
 	{
 	}
 
 	public class BaseEventData : AbstractEventData
 	{
-		public BaseEventData(EventSystem eventSystem)
-		{
-		}
 	}
 
 	public static class ExecuteEvents

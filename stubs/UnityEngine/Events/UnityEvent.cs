@@ -10,8 +10,6 @@ namespace UnityEngine.Events
 
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> m_Calls = new List<Delegate>();
@@ -25,8 +23,6 @@ namespace UnityEngine.Events
 				m_Calls.Add(call);
 			}
 		}
-
-		internal void Remove(Delegate call) => m_Calls.RemoveAll(d => d.Equals(call));
 
 		internal Delegate[] Snapshot() => m_Calls.ToArray();
 
@@ -46,8 +42,6 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction call) => Add(call);
 
-		public void RemoveListener(UnityAction call) => Remove(call);
-
 		public void Invoke()
 		{
 			foreach (Delegate d in Snapshot())
@@ -61,8 +55,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) => Add(call);
-
-		public void RemoveListener(UnityAction<T0> call) => Remove(call);
 
 		public void Invoke(T0 arg0)
 		{

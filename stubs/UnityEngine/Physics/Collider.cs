@@ -7,8 +7,6 @@ namespace UnityEngine
 
 		public bool isTrigger { get; set; }
 
-		public Rigidbody attachedRigidbody => m_GameObject.GetComponentInParent<Rigidbody>(true);
-
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
 		internal static Bounds BoxBounds(Transform t, Vector3 center, Vector3 size)

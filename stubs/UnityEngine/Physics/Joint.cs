@@ -8,21 +8,9 @@ namespace UnityEngine
 		public Vector3 anchor { get; set; } = Vector3.zero;
 
 		public Vector3 connectedAnchor { get; set; } = Vector3.zero;
-
-		public float breakForce { get; set; } = float.PositiveInfinity;
-
-		public float breakTorque { get; set; } = float.PositiveInfinity;
-	}
-
-	public sealed class FixedJoint : Joint
-	{
 	}
 
 	public sealed class HingeJoint : Joint
-	{
-	}
-
-	public sealed class SpringJoint : Joint
 	{
 	}
 }

@@ -5,32 +5,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 
-		public float nearClipPlane { get; set; } = 0.3f;
-
-		public float farClipPlane { get; set; } = 1000f;
-
-		public float aspect => (float)Screen.width / Screen.height;
-
-		public int pixelWidth => Screen.width;
-
-		public int pixelHeight => Screen.height;
-
-		public static Camera main
-		{
-			get
-			{
-				foreach (Object o in Engine.FindObjects(typeof(Camera)))
-				{
-					Camera cam = (Camera)o;
-					if (cam.isActiveAndEnabled && cam.CompareTag("MainCamera"))
-					{
-						return cam;
-					}
-				}
-				return null;
-			}
-		}
-
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);

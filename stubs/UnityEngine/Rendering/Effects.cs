@@ -8,15 +8,7 @@ namespace UnityEngine
 		[NonSerialized]
 		private bool m_Playing;
 
-		public bool isPlaying => m_Playing;
-
 		public void Play() => m_Playing = true;
-
-		public void Play(bool withChildren) => m_Playing = true;
-
-		public void Stop() => m_Playing = false;
-
-		public void Stop(bool withChildren) => m_Playing = false;
 	}
 
 	public sealed class Animator : Behaviour
@@ -25,10 +17,6 @@ namespace UnityEngine
 		private string m_State;
 
 		public void Play(string stateName) => m_State = stateName;
-
-		public void Play(string stateName, int layer) => m_State = stateName;
-
-		public void Play(string stateName, int layer, float normalizedTime) => m_State = stateName;
 
 		public void Stop() => m_State = null;
 	}

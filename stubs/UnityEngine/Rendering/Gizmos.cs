@@ -30,16 +30,10 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
-
-		public int fontSize { get; set; }
 	}
 
 	public static class GUI
 	{
-		public static void Label(Rect position, string text)
-		{
-		}
-
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Material, Shader, Texture, Texture2D and Sprite (plain data, nothing is drawn).
+// Stand-in for the Unity engine: Material, Shader and Sprite (plain data, nothing is drawn).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,53 +22,22 @@ namespace UnityEngine
 	{
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = "";
 		}
 
 		public Material(Material source)
 		{
-			shader = source.shader;
 			color = source.color;
 			name = source.name;
 		}
 
-		public Shader shader { get; set; }
-
 		public Color color { get; set; } = Color.white;
-	}
-
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-
-		public virtual int height { get; set; }
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public sealed class Sprite : Object
 	{
-		private Sprite()
+		internal Sprite()
 		{
-		}
-
-		public Texture2D texture { get; private set; }
-
-		public Rect rect { get; private set; }
-
-		public Vector2 pivot { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot };
 		}
 	}
 }

@@ -6,9 +6,7 @@ namespace UnityEngine.Rendering
 	public enum ShadowCastingMode
 	{
 		Off = 0,
-		On = 1,
-		TwoSided = 2,
-		ShadowsOnly = 3
+		On = 1
 	}
 }
 
@@ -20,11 +18,7 @@ namespace UnityEngine
 		[NonSerialized]
 		private bool m_OwnsMaterial;
 
-		public bool enabled { get; set; } = true;
-
 		public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
-
-		public bool receiveShadows { get; set; } = true;
 
 		public Material sharedMaterial
 		{
@@ -66,19 +60,9 @@ namespace UnityEngine
 	{
 		private Vector3[] m_Positions = new Vector3[2];
 
-		public int positionCount
-		{
-			get => m_Positions.Length;
-			set => Array.Resize(ref m_Positions, Math.Max(0, value));
-		}
-
 		public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
 
-		public Vector3 GetPosition(int index) => m_Positions[index];
-
 		public float startWidth { get; set; } = 1f;
-
-		public float endWidth { get; set; } = 1f;
 
 		public float widthMultiplier { get; set; } = 1f;
 

@@ -15,11 +15,7 @@ namespace UnityEngine.SceneManagement
 
 		public string name => m_Data?.name;
 
-		public bool isLoaded => m_Data != null && m_Data.isLoaded;
-
 		public int handle => m_Data?.handle ?? 0;
-
-		public bool IsValid() => m_Data != null;
 
 		public GameObject[] GetRootGameObjects()
 		{
@@ -78,7 +74,5 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() => new Scene(Engine.s_ActiveScene);
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.RequestLoad(sceneName);
-
-		public static void LoadScene(string sceneName) => Engine.RequestLoad(sceneName);
 	}
 }

@@ -22,8 +22,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		ILocalUser localUser { get; }
 
-		void Authenticate(ILocalUser user, Action<bool> callback);
-
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 
 		void ReportScore(long score, string board, Action<bool> callback);

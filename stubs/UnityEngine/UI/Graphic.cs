@@ -10,8 +10,6 @@ namespace UnityEngine.UI
 			get => m_Color;
 			set => m_Color = value;
 		}
-
-		public RectTransform rectTransform => transform as RectTransform;
 	}
 
 	public abstract class MaskableGraphic : Graphic
@@ -21,18 +19,11 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		private string m_Text = "";
-		private int m_FontSize = 14;
 
 		public virtual string text
 		{
 			get => m_Text;
 			set => m_Text = value ?? "";
-		}
-
-		public int fontSize
-		{
-			get => m_FontSize;
-			set => m_FontSize = value;
 		}
 	}
 

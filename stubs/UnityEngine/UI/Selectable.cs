@@ -64,22 +64,9 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		[Serializable]
-		public class SliderEvent : UnityEvent<float>
-		{
-		}
-
 		private float m_MinValue;
 		private float m_MaxValue = 1f;
-		private bool m_WholeNumbers;
 		private float m_Value;
-		private SliderEvent m_OnValueChanged = new SliderEvent();
-
-		public SliderEvent onValueChanged
-		{
-			get => m_OnValueChanged;
-			set => m_OnValueChanged = value;
-		}
 
 		public float minValue
 		{
@@ -101,19 +88,9 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public bool wholeNumbers
-		{
-			get => m_WholeNumbers;
-			set
-			{
-				m_WholeNumbers = value;
-				Set(m_Value);
-			}
-		}
-
 		public float value
 		{
-			get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value;
+			get => m_Value;
 			set => Set(value);
 		}
 
@@ -124,34 +101,22 @@ namespace UnityEngine.UI
 			{
 				v = m_MinValue;
 			}
-			if (m_WholeNumbers)
-			{
-				v = Mathf.Round(v);
-			}
 			if (m_Value == v)
 			{
 				return;
 			}
 			m_Value = v;
-			m_OnValueChanged.Invoke(v);
 		}
 	}
 
 	public class ScrollRect : EventSystems.UIBehaviour
 	{
 		private float m_HorizontalNormalizedPosition;
-		private float m_VerticalNormalizedPosition;
 
 		public float horizontalNormalizedPosition
 		{
 			get => m_HorizontalNormalizedPosition;
 			set => m_HorizontalNormalizedPosition = value;
-		}
-
-		public float verticalNormalizedPosition
-		{
-			get => m_VerticalNormalizedPosition;
-			set => m_VerticalNormalizedPosition = value;
 		}
 	}
 }
