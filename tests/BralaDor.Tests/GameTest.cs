@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		EngineHost.SetScreenSize(1920, 1080);
 		Boot();
 	}
 

@@ -34,7 +34,9 @@ public class IntroAndMenuTests : GameTest
 		Assert.Equal("\uF192", Pager(1));
 		Do("wait 5");
 		Assert.Equal(GameState.Menu, State);
+		EngineHost.SetScreenSize(1080, 1920);
 		Boot();
+		Assert.Equal(new Vector2(1080, 1920), Find("IntroPage1").GetComponent<RectTransform>().sizeDelta);
 		Do("tap Escape");
 		Assert.Equal(GameState.Menu, State);
 		Assert.True(Gui("Menu").activeSelf);

@@ -74,6 +74,12 @@ namespace UnityEngine
 
 		// player settings
 
+		public static void SetScreenSize(int width, int height)
+		{
+			Screen.s_Width = width;
+			Screen.s_Height = height;
+		}
+
 		public static string PersistentDataPath { get; set; }
 
 		public static string BundleIdentifier { get; set; }
