@@ -16,8 +16,6 @@ public class AfterResultsTests : GameTest
 		Do("wait 3");
 	}
 
-	static int Count(string part) => EngineHost.Log.Count(line => line.Contains(part));
-
 	static bool Shown(string gui) => Gui(gui).activeSelf;
 
 	[Fact]

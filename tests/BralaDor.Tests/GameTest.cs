@@ -58,6 +58,10 @@ public abstract class GameTest : IDisposable
 
 	protected static bool Logged(string part) => EngineHost.Log.Any(line => line.Contains(part));
 
+	protected static int Count(string part) => EngineHost.Log.Count(line => line.Contains(part));
+
+	protected static AudioSource Music => SoundController.s_Instance.MusicPlayer;
+
 	// From the intro to the preview of a level.
 	protected static void OpenLevel(int location = 0, int level = 0)
 	{

@@ -9,8 +9,6 @@ using Xunit;
 
 public class IntroAndMenuTests : GameTest
 {
-	static AudioSource Music => SoundController.s_Instance.MusicPlayer;
-
 	static string Pager(int page) => Find("IntroPager").transform.GetChild(page).GetComponent<Text>().text;
 
 	static bool Interactable(string name) => Find(name).GetComponent<Button>().interactable;

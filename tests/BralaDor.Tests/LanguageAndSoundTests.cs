@@ -27,8 +27,6 @@ public class LanguageAndSoundTests : GameTest
 		}
 	}
 
-	static AudioSource Music => SoundController.s_Instance.MusicPlayer;
-
 	[Fact]
 	public void LanguageFileTranslatesUiAndMessages()
 	{

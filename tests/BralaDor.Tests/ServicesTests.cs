@@ -11,8 +11,6 @@ using Xunit;
 
 public class ServicesTests : GameTest
 {
-	static int Count(string part) => EngineHost.Log.Count(line => line.Contains(part));
-
 	void BootRefused()
 	{
 		PlayGamesPlatform.RefuseSignIn = true;
