@@ -1,5 +1,4 @@
 // Tests what follows a level's results (next, restart, too few stars, location and game over, ads) and pausing.
-using System.Linq;
 using BralaDor.Controllers;
 using BralaDor.Utils;
 using UnityEngine;
