@@ -46,7 +46,7 @@ public class LanguageAndSoundTests : GameTest
 	public void LangParsesPairsLineBreaksDuplicatesAndMissingFiles()
 	{
 		string po = "# a comment\nmsgid \"Yes\"\nmsgstr \"Oui\"\n\nmsgid \"Two\\nlines\"\nmsgstr \"Deux\\nlignes\"\n\n"
-			+ "msgid \"Yes\"\nmsgstr \"Encore\"\n\n\nmsgid \"No\"\nmsgstr \"Non\"\n\n";
+			+ "msgid \"Yes\"\nmsgstr \"Encore\"\n\n\nmsgid \"No\"\nmsgstr \"Non\"";
 		WithLanguage(SystemLanguage.French, po, () =>
 		{
 			Assert.True(Lang.s_Instance.LoadLanguage(SystemLanguage.French));

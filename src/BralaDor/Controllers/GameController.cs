@@ -1123,6 +1123,7 @@ namespace BralaDor.Controllers
 				}
 				//ищем корнвей объект сцены, по которому определяем границы 
 				sceneRoot = GameObject.Find ("scene");
+				sceneRootBounds = new Bounds();
 				if (sceneRoot)
 				{
 					sceneRootBounds = BralaDorUtils.GetBoundsWithChildrenByRenderer(sceneRoot.transform);

@@ -15,6 +15,7 @@ namespace BralaDor.Controllers
 
 		static SystemLanguage currentLang;
 		static Hashtable textTable;
+		static Hashtable textKeys = new Hashtable();
 
 		protected override void Awake()
 		{
@@ -48,8 +49,7 @@ namespace BralaDor.Controllers
 		{
 			if (string.IsNullOrEmpty(name))
 				return LoadLanguage(defaultLang);
-			// Enum.Parse throws on a name that is not a SystemLanguage member.
-			return LoadLanguage((SystemLanguage)Enum.Parse(typeof(SystemLanguage), name));
+			return LoadLanguage(Enum.TryParse(name, out SystemLanguage lang) ? lang : defaultLang);
 		}
 
 		/// <summary>
@@ -66,9 +66,10 @@ namespace BralaDor.Controllers
 			if (textFile == null)
 			{
 				Debug.LogError(file + " file not found.");
-				// On failure only currentLang falls back; the previous textTable entries stay
-				// loaded.
+				// On failure the English file is loaded instead.
 				currentLang = defaultLang;
+				if (lang != defaultLang)
+					LoadLanguage(defaultLang);
 				return false;
 			}
 
@@ -110,6 +111,9 @@ namespace BralaDor.Controllers
 					}
 				}
 			}
+			// The last pair is stored at the end of the file when no line follows it.
+			if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(val) && !textTable.ContainsKey(key))
+				textTable.Add(key, val);
 			reader.Close();
             return true;
 		}
@@ -166,9 +170,10 @@ namespace BralaDor.Controllers
 				Text[] texts = obj.GetComponentsInChildren<Text>(true);
 				foreach (Text t in texts)
 				{
-					// Each UI text's current content is used as the key, so translating twice
-					// looks up the already translated text.
-					t.text = GetString(t.text);
+					// A text translated before is looked up by the key it was translated from.
+					string key = (string)textKeys[t.text] ?? t.text;
+					t.text = GetString(key);
+					textKeys[t.text] = key;
 				}
 			}
 		}

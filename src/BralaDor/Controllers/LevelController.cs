@@ -42,6 +42,7 @@ namespace BralaDor.Controllers
 
 		public bool GoToLevel(int locationId, int LevelId)
 		{
+			int previousLocationId = activeLocationId;
 			if (!GoToLocation(locationId)) return false;
 
 			if (LevelId < locations[activeLocationId].levels.Length)
@@ -51,6 +52,7 @@ namespace BralaDor.Controllers
 				StartCoroutine(LoadScene(GetActiveSceneName()));
 				return true;
 			}
+			activeLocationId = previousLocationId;
 			return false;
 		}
 
