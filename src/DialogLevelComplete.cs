@@ -82,10 +82,12 @@ public class DialogLevelComplete : MonoBehaviour {
 
 	/// <summary>
 	/// Percent of a over b, floored by default; e.g. 2 of 3 gives 66, or 67 when rounded up. A b of
-	/// 0 gives a non-finite value.
+	/// 0, a limit the level does not have, gives 0.
 	/// </summary>
 	private float CalcPercent(float a, float b, bool RoundCeil = false)
 	{
+		if(b == 0)
+			return 0;
 		return RoundCeil ? Mathf.Ceil(a/b * 100) : Mathf.Floor(a/b * 100);
 	}
 

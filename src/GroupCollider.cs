@@ -77,6 +77,7 @@ public class GroupCollider : MonoBehaviour
             return;
         }
         //чистим старых потомков
+        canDrawGizmos = false;
         for (var i = transform.childCount - 1; i >= 0; i--)
         {
             // DestroyImmediate is used because this runs in edit mode, where Destroy is not

@@ -84,7 +84,7 @@ public class PageCarouselSlider : MonoBehaviour
         var tween =
             DOTween.To(() => { return scrollScript.horizontalNormalizedPosition; },
                 x => scrollScript.horizontalNormalizedPosition = x,
-                scrollScript.horizontalNormalizedPosition + 0.2f, duration).SetEase(Ease.InOutBack)
+                scrollScript.horizontalNormalizedPosition + 1f / (pageCount - 1), duration).SetEase(Ease.InOutBack)
             .SetUpdate(true);
 
         yield return tween.WaitForCompletion();

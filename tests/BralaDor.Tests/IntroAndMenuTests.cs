@@ -30,6 +30,8 @@ public class IntroAndMenuTests : GameTest
 		Do("wait 2.2");
 		Assert.Equal("\uF10C", Pager(0));
 		Assert.Equal("\uF192", Pager(1));
+		Do("wait 0.4");
+		Assert.Equal(0.5f, Find("Intro").GetComponent<ScrollRect>().horizontalNormalizedPosition, 3);
 		Do("wait 5");
 		Assert.Equal(GameState.Menu, State);
 		EngineHost.SetScreenSize(1080, 1920);

@@ -1,6 +1,7 @@
 // Tests jobs 5, 7 and 9: a level's load and preview, hits and score on the HUD, and the win with its results.
 using System.Linq;
 using BralaDor.Controllers;
+using BralaDor.Targets;
 using BralaDor.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -76,6 +77,11 @@ public class LevelFlowTests : GameTest
 		Do("hit Civilian", "wait 1.5");
 		Assert.Equal(10, Game.GetScore());
 		Assert.Null(Find("Civilian"));
+		TargetDestructibleObject enemy2 = Find("Enemy2").GetComponent<TargetDestructibleObject>();
+		enemy2.deleteAfterDestroy = false;
+		enemy2.transform.position = new Vector3(3, -20, 0);
+		Do("wait 0.1");
+		Assert.Equal(20, Game.GetScore());
 	}
 
 	[Fact]
@@ -92,8 +98,8 @@ public class LevelFlowTests : GameTest
 		Assert.Equal("Score: 25", TextOf("ResultText"));
 		Assert.Equal(3, Find("ResultStars").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
 		Assert.Null(Find("ResultAllDestroyed"));
-		Assert.Equal(new[] { "2/2\n100%", "4/5\n80%", "2/5\n40%" },
-			Find("ResultDetails").GetComponentsInChildren<ResultDetailItem>().Take(3).Select(r => r.textResult.text));
+		Assert.Equal(new[] { "2/2\n100%", "4/5\n80%", "2/5\n40%", "00:03/00:00\n0%" },
+			Find("ResultDetails").GetComponentsInChildren<ResultDetailItem>().Select(r => r.textResult.text));
 		Assert.Equal(4, Find("ResultDetails").transform.childCount);
 		Assert.True(Find("ButtonNextLevel").GetComponent<Button>().interactable);
 		LevelResults saved = GameResultsController.s_Instance.GetLevelResults(0, 0);

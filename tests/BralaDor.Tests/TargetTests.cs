@@ -44,6 +44,10 @@ public class TargetTests : GameTest
 		Assert.Equal("Velcro", bullet.transform.parent.name);
 		Assert.True(bullet.isKinematic);
 		Assert.Equal("GunCamera", CameraController.s_Instance.GetActiveCamera().name);
+		Assert.True(Find("Magnet").GetComponentInChildren<Renderer>().material.color.a > 0);
+		Object.Destroy(bullet.gameObject);
+		Do("wait 0.1");
+		Assert.Equal(0f, Find("Magnet").GetComponentInChildren<Renderer>().material.color.a);
 	}
 
 	[Fact]

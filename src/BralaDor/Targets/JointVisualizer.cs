@@ -50,21 +50,21 @@ namespace BralaDor.Targets
 
         void FixedUpdate()
         {
-            // Only the joint is checked; connectedBody must also be set, or the lines below throw.
+            // A joint with no connected body is attached to the world at its connectedAnchor.
             if (joint)
             {
                 Vector3 p1, p2;
                 if (drawFromObjectPivot)
                 {
                     p1 = joint.gameObject.transform.position;
-                    p2 = joint.connectedBody.transform.position;
+                    p2 = joint.connectedBody ? joint.connectedBody.transform.position : joint.connectedAnchor;
                 }
                 else
                 {
                     // anchor and connectedAnchor are local to their bodies, so both are converted
                     // to world space.
                     p1 = joint.gameObject.transform.TransformPoint(joint.anchor);
-                    p2 = joint.connectedBody.transform.TransformPoint(joint.connectedAnchor);
+                    p2 = joint.connectedBody ? joint.connectedBody.transform.TransformPoint(joint.connectedAnchor) : joint.connectedAnchor;
                 }
 
                 rope.SetPosition(0, p1);

@@ -202,7 +202,7 @@ namespace BralaDor.Targets
                 // the tick clip once; the clip comparison stops it restarting every frame.
                 if (preActionTime >= timer)
                 {
-                    if (soundPlayer && !soundPlayer.clip.Equals(soundPreAction))
+                    if (soundPlayer && soundPlayer.clip != soundPreAction)
                     {
                         soundPlayer.clip = soundPreAction;
                         soundPlayer.loop = true;
@@ -286,6 +286,12 @@ namespace BralaDor.Targets
             {
                 // With looped set, a Generation action restarts the countdown from maxTime.
                 timer = maxTime;
+                if (soundPlayer)
+                {
+                    soundPlayer.clip = soundTimer;
+                    soundPlayer.loop = true;
+                    soundPlayer.Play();
+                }
             }
             else
             {

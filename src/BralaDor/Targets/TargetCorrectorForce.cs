@@ -175,6 +175,8 @@ namespace BralaDor.Targets
 
         private void Update()
         {
+            // A bullet destroyed inside the zone gets no exit callback, so it is dropped here.
+            interactionObjects.RemoveWhere(o => o == null);
             if (interactionObjects.Count > 0)
             {
                 isActive = true;
@@ -273,7 +275,7 @@ namespace BralaDor.Targets
             
             // directionVector holds the last value computed in OnTriggerStay, so this ray shows
             // only the most recent push.
-            var direct = forcePoint.TransformDirection(directionVector) * 5;
+            var direct = directionVector * 5;
             
             Gizmos.DrawRay(forcePoint.position, -direct);
         }

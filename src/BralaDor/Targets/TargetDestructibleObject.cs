@@ -87,12 +87,13 @@ namespace BralaDor.Targets
 
         private void Update()
         {
-            if (isAim)
+            if (isAim && !isDestroyed)
             {
                 // Aims that leave the scene count as destroyed, so the aim counter still drops.
                 if (GameController.s_Instance.isOutOfScene(destructibleObject))
                 {
                     DoDestruct();
+                    isDestroyed = true;
                 }
             }
         }

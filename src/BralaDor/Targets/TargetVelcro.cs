@@ -65,6 +65,7 @@ namespace BralaDor.Targets
 				// their offset.
 				rigid.AddForce(forceVector, ForceMode.VelocityChange);
 			}
+			stickedObject = null;
 		}
 	}
 }
