@@ -113,8 +113,8 @@ namespace BralaDor.Targets
             {
                 return;
             }
-            // isDestroyed is set only for destructive or deletable targets; other targets score
-            // again on every hit.
+            // isDestroyed is set only for destructive or deletable targets and aims out of the
+            // scene; other targets score again on every hit.
             if (isDestroyed)
             {
                 return;
