@@ -167,7 +167,7 @@ namespace BralaDor.Controllers
             SetZoomCameraInitLocation(gunCamera.transform.position, gunCamera.transform.rotation);
             SwitchToZoomCamera();
 
-            Bounds bounds = BralaDorUtils.GetBoundsWithChildrenByRenderer(Singleton<GameController>.s_Instance.sceneRoot.transform);
+            Bounds bounds = BralaDorUtils.GetBoundsWithChildrenByRenderer(GameController.s_Instance.sceneRoot.transform);
             // A zero-size box leaves the stop point's rotation as it was.
             if (bounds.size.sqrMagnitude > 0) {
                 zoomCameraStopPoint.rotation = Quaternion.LookRotation(bounds.center - zoomCameraStopPoint.position);

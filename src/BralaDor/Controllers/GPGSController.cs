@@ -103,7 +103,7 @@ namespace BralaDor.Controllers
                 connectCounter++;
             }
             else if (reconnectTime > 0 && Application.internetReachability != NetworkReachability.NotReachable 
-                && Singleton<GameController>.s_Instance.GetGameState() != GameState.Game 
+                && GameController.s_Instance.GetGameState() != GameState.Game 
                 && status == ConnectStatus.None)
             {
                 // A zero timer triggers a retry and reloads the timer. The countdown uses unscaled
@@ -175,11 +175,11 @@ namespace BralaDor.Controllers
                 return;
             }
 
-            int locationId = Singleton<LevelController>.s_Instance.GetActiveLocationId();
+            int locationId = LevelController.s_Instance.GetActiveLocationId();
 
             //Проверка на достижения уровней
-            LevelResults locationResults = Singleton<GameResultsController>.s_Instance.GetLocationSumResults(locationId);
-            LevelResults gameResults = Singleton<GameResultsController>.s_Instance.GetGameSumResults();
+            LevelResults locationResults = GameResultsController.s_Instance.GetLocationSumResults(locationId);
+            LevelResults gameResults = GameResultsController.s_Instance.GetGameSumResults();
 
             //---------------- Лучший результат
 
@@ -281,7 +281,7 @@ namespace BralaDor.Controllers
             //Проверка прохождения уровней
             //---------------- Герои
 
-            bool isNextLocationExist = (Singleton<GameResultsController>.s_Instance.GetLevelResults(locationId + 1, 0) != null);
+            bool isNextLocationExist = (GameResultsController.s_Instance.GetLevelResults(locationId + 1, 0) != null);
 
             //Открыта следующая локация и (значит эта все уровни этой локации пройдены)
             if (isNextLocationExist)
@@ -395,11 +395,11 @@ namespace BralaDor.Controllers
         // Проверка на прохождение всех уровней на все мишени
         public bool IsAllTargetsCompleted(int locationId)
         {
-            Location location = Singleton<LevelController>.s_Instance.locations[locationId];
+            Location location = LevelController.s_Instance.locations[locationId];
 
             for (int i = 0; i < location.levels.Length; i++)
             {
-                var levelResults = Singleton<GameResultsController>.s_Instance.GetLevelResults(locationId, i);
+                var levelResults = GameResultsController.s_Instance.GetLevelResults(locationId, i);
                 // A level with no stored result fails the whole location. A location with no
                 // levels passes.
                 if (levelResults == null)

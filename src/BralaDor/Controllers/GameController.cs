@@ -89,7 +89,7 @@ namespace BralaDor.Controllers
 
 		private void Start()
 		{
-			Singleton<Lang>.s_Instance.TranslateTextFields();
+			Lang.s_Instance.TranslateTextFields();
 			SceneManager.activeSceneChanged += OnSceneChanged;
 			// Every root object of the starting scene is kept across level loads, so this
 			// controller and its GUI outlive each game scene.
@@ -182,19 +182,19 @@ namespace BralaDor.Controllers
 				// reads the location's star sum, which includes the result saved just before.
 				SaveResults(results);
 				UnlockNew(); //запускаем процедуру разблокировки нового уровня или локации
-				Singleton<GPGSController>.s_Instance.UpdateAll(results); //обновляем достижения
+				GPGSController.s_Instance.UpdateAll(results); //обновляем достижения
 			}
 			//формируем окно с результатами уровня
 			DialogLevelComplete dlg = GetGuiObject("LevelResults").GetComponent<DialogLevelComplete>();
 			// Level ids are zero-based inside LevelController; the dialog shows them one-based, so
 			// level 0 appears as 1.
-			dlg.levelId = Singleton<LevelController>.s_Instance.GetActiveLevelId() + 1;
+			dlg.levelId = LevelController.s_Instance.GetActiveLevelId() + 1;
 			dlg.result = result;
 			dlg.resultString = resultString;
 			dlg.levelResults = results;
 			if (result == true)
 			{
-				dlg.isAllDestroyed = Singleton<GPGSController>.s_Instance.IsTargetsCompleted(results);
+				dlg.isAllDestroyed = GPGSController.s_Instance.IsTargetsCompleted(results);
 			}
 			else
 			{
@@ -252,9 +252,9 @@ namespace BralaDor.Controllers
 			{
 				Time.timeScale = timeScale;
 			}
-			if (Singleton<CameraController>.s_Instance.GetActiveCamera() != Singleton<CameraController>.s_Instance.previewCamera)
+			if (CameraController.s_Instance.GetActiveCamera() != CameraController.s_Instance.previewCamera)
 			{
-				Singleton<CameraController>.s_Instance.SwitchToPreviewCamera();
+				CameraController.s_Instance.SwitchToPreviewCamera();
 			}
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
@@ -268,9 +268,9 @@ namespace BralaDor.Controllers
 					SkipPreview();
 				}
 			}
-			if (Singleton<GunController>.s_Instance.gun.activeSelf == true)
+			if (GunController.s_Instance.gun.activeSelf == true)
 			{
-				Singleton<GunController>.s_Instance.gun.SetActive(false);
+				GunController.s_Instance.gun.SetActive(false);
 			}
 		}
 
@@ -305,15 +305,15 @@ namespace BralaDor.Controllers
 			Vector3 targetCenter = GetPreviewCenterPosition();
 
 			//устанавливаем стартовую позицию камеры
-			Singleton<CameraController>.s_Instance.ResetPreviewCameraPosition();
+			CameraController.s_Instance.ResetPreviewCameraPosition();
 
-			Singleton<CameraController>.s_Instance.SetPreviewCameraInitLocation(
+			CameraController.s_Instance.SetPreviewCameraInitLocation(
 				new Vector3(0, 11, 35),
-				Quaternion.LookRotation(targetCenter - Singleton<CameraController>.s_Instance.previewCamera.transform.position)
+				Quaternion.LookRotation(targetCenter - CameraController.s_Instance.previewCamera.transform.position)
 			);
 
 			//устанавливаем кэш для камеры
-			Singleton<CameraController>.s_Instance.ResetPreviewCameraPosition();
+			CameraController.s_Instance.ResetPreviewCameraPosition();
 
 			//параметры для панорамного контроллера
 			InitPreviewCameraController(targetCenter, false, true, 15, 1);
@@ -323,9 +323,9 @@ namespace BralaDor.Controllers
 		private void GameMode()
 		{
 			//проверяем что оружие показано на экране
-			if (Singleton<GunController>.s_Instance.gun.activeSelf == false)
+			if (GunController.s_Instance.gun.activeSelf == false)
 			{
-				Singleton<GunController>.s_Instance.gun.SetActive(true);
+				GunController.s_Instance.gun.SetActive(true);
 			}
 
 			//обработка кнопки возврата
@@ -431,7 +431,7 @@ namespace BralaDor.Controllers
 				return;
 			}
 			gameState = newGameState;
-			if (Singleton<AdsController>.s_InstanceExists)
+			if (AdsController.s_InstanceExists)
 			{
 				switch (newGameState)
 				{
@@ -442,10 +442,10 @@ namespace BralaDor.Controllers
 					case GameState.GameOver:
 					case GameState.Intro:
 					case GameState.Quit:
-						Singleton<AdsController>.s_Instance.HideBanner();
+						AdsController.s_Instance.HideBanner();
 						break;
 					default:
-						Singleton<AdsController>.s_Instance.ShowBanner();
+						AdsController.s_Instance.ShowBanner();
 						break;
 				}
 			}
@@ -511,7 +511,7 @@ namespace BralaDor.Controllers
 
 		public IEnumerator QuitWithAdsProcedure()
 		{
-			Singleton<AdsController>.s_Instance.ShowFullScreen(AdsType.Interstitial, false, CanQuit);
+			AdsController.s_Instance.ShowFullScreen(AdsType.Interstitial, false, CanQuit);
 			while (canQuit == false) yield return false;
 			yield return new WaitForSecondsRealtime(delayBeforeQuit);
 			Application.Quit();
@@ -534,7 +534,7 @@ namespace BralaDor.Controllers
 			SoundController.PauseAllSounds();
 			SwitchGameState(GameState.Quit, string.Empty, true);
 			canQuit = false;
-			DateTime nextRateDate = Singleton<GameSettingsController>.s_Instance.GetNextRateDate();
+			DateTime nextRateDate = GameSettingsController.s_Instance.GetNextRateDate();
 			if (nextRateDate <= DateTime.Now.Date)
 			{
 				StartCoroutine(QuitWithRateProcedure());
@@ -549,10 +549,10 @@ namespace BralaDor.Controllers
 		{
 			Time.timeScale = 0f;
 			SoundController.PauseAllSounds();
-			Singleton<GunController>.s_Instance.ButtonStatusReset();
-			if (Singleton<CameraController>.s_Instance.isZoomCamera())
+			GunController.s_Instance.ButtonStatusReset();
+			if (CameraController.s_Instance.isZoomCamera())
 			{
-				Singleton<CameraController>.s_Instance.ZoomGunCameraOut();
+				CameraController.s_Instance.ZoomGunCameraOut();
 			}
 			SwitchGameState(GameState.Pause, string.Empty, true);
 		}
@@ -603,7 +603,7 @@ namespace BralaDor.Controllers
 			uiLimitScore.SetActive(maxTotalScore > 0);
 			// With no score limit, the progress bar is scaled to the level's total possible score.
 			sliderScoreProgress.maxValue = maxTotalScore > 0 ? maxTotalScore : GetTotalScore();
-			sliderReloadProgress.maxValue = Singleton<GunController>.s_Instance.reloadTime;
+			sliderReloadProgress.maxValue = GunController.s_Instance.reloadTime;
 			textTime.color = colorTime;
 			textLimitScore.color = colorScoreCompleted;
 			RefreshScorePanel();
@@ -670,9 +670,9 @@ namespace BralaDor.Controllers
 				textCombo.text = val.ToString();
 				CanvasAnimator.AnimateText(textCombo, AnimationType.Shake);
 			}
-			if (Singleton<GunController>.s_Instance.GetReloadTime() > 0)
+			if (GunController.s_Instance.GetReloadTime() > 0)
 			{
-				sliderReloadProgress.value = Singleton<GunController>.s_Instance.GetReloadTime();
+				sliderReloadProgress.value = GunController.s_Instance.GetReloadTime();
 				uiReloadProgress.SetActive(true);
 			}
 			else
@@ -684,8 +684,8 @@ namespace BralaDor.Controllers
 			{
 				GUIStyle guiStyle = new GUIStyle();
 				guiStyle.normal.textColor = Color.black;
-				GUI.Label(new Rect(10, Screen.height / 2, Screen.width / 4, 20), "Угол (вертикальный): " + Math.Round(Singleton<GunController>.s_Instance.GetAngleV()), guiStyle);
-				GUI.Label(new Rect(10, Screen.height / 2 + 20, Screen.width / 4, 20), "Угол (горизонтальный)  : " + Math.Round(Singleton<GunController>.s_Instance.GetAngleH()), guiStyle);
+				GUI.Label(new Rect(10, Screen.height / 2, Screen.width / 4, 20), "Угол (вертикальный): " + Math.Round(GunController.s_Instance.GetAngleV()), guiStyle);
+				GUI.Label(new Rect(10, Screen.height / 2 + 20, Screen.width / 4, 20), "Угол (горизонтальный)  : " + Math.Round(GunController.s_Instance.GetAngleH()), guiStyle);
 			}
 		}
 
@@ -736,9 +736,9 @@ namespace BralaDor.Controllers
 			ResetResults();
 			LevelPreviewCameraInit(); //инициализация панорамной камеры для уровня
 			//заново устанавливаем оружие
-			Singleton<GunController>.s_Instance.ButtonStatusReset();
-			Singleton<GunController>.s_Instance.Reset();
-			Singleton<CameraController>.s_Instance.SwitchToGunCamera();
+			GunController.s_Instance.ButtonStatusReset();
+			GunController.s_Instance.Reset();
+			CameraController.s_Instance.SwitchToGunCamera();
 			lastBullet = null;
 			isLimitScoreCompleted = false;
 			isCriticalTime = false;
@@ -868,20 +868,20 @@ namespace BralaDor.Controllers
 		public void ResetLimits()
 		{
 			//лимиты уровня
-			if (Singleton<SceneSettings>.s_InstanceExists)
+			if (SceneSettings.s_InstanceExists)
 			{
-				maxTime = Singleton<SceneSettings>.s_Instance.maxTime;
-				maxBullets = Singleton<SceneSettings>.s_Instance.maxBullets;
+				maxTime = SceneSettings.s_Instance.maxTime;
+				maxBullets = SceneSettings.s_Instance.maxBullets;
 				// An absolute score limit takes precedence over the percentage limit. With a total
 				// of 1000 and 75% the limit becomes 750. totalScore must already be set for the
 				// current scene; OnSceneChanged sets it before calling ResetAll.
-				if (Singleton<SceneSettings>.s_Instance.maxTotalScore > 0)
+				if (SceneSettings.s_Instance.maxTotalScore > 0)
 				{
-					maxTotalScore = Singleton<SceneSettings>.s_Instance.maxTotalScore;
+					maxTotalScore = SceneSettings.s_Instance.maxTotalScore;
 				}
-				else if (Singleton<SceneSettings>.s_Instance.maxTotalScoreInPercents > 0)
+				else if (SceneSettings.s_Instance.maxTotalScoreInPercents > 0)
 				{
-					maxTotalScore = Mathf.RoundToInt(totalScore * Singleton<SceneSettings>.s_Instance.maxTotalScoreInPercents / 100);
+					maxTotalScore = Mathf.RoundToInt(totalScore * SceneSettings.s_Instance.maxTotalScoreInPercents / 100);
 				}
 				else
 				{
@@ -927,7 +927,7 @@ namespace BralaDor.Controllers
 			if (isShowGameCompleted)
 			{
 				//отправляем событие в аналитику
-				Singleton<AnalyticsController>.s_Instance.AnalyticsEvent(AnalyticsEventType.GameCompleted, "Game over");
+				AnalyticsController.s_Instance.AnalyticsEvent(AnalyticsEventType.GameCompleted, "Game over");
 				DialogGameOver dlg = GetGuiObject("GameOver").GetComponent<DialogGameOver>();
 				dlg.ShowResults();
 				SceneManager.LoadSceneAsync(sceneCongratulationName);
@@ -937,25 +937,25 @@ namespace BralaDor.Controllers
 			else if (isShowLocationCompleted)
 			{
 				//отправляем событие в аналитику
-				Singleton<AnalyticsController>.s_Instance.AnalyticsEvent(AnalyticsEventType.LocationCompleted, Singleton<LevelController>.s_Instance.GetActiveLocation().title);
+				AnalyticsController.s_Instance.AnalyticsEvent(AnalyticsEventType.LocationCompleted, LevelController.s_Instance.GetActiveLocation().title);
 				DialogLocationOver dlg = GetGuiObject("LocationOver").GetComponent<DialogLocationOver>();
-				dlg.ShowResults(Singleton<LevelController>.s_Instance.GetLocation(Singleton<LevelController>.s_Instance.GetActiveLocationId() + 1).title);
+				dlg.ShowResults(LevelController.s_Instance.GetLocation(LevelController.s_Instance.GetActiveLocationId() + 1).title);
 				SceneManager.LoadSceneAsync(sceneCongratulationName);
 				SwitchGameState(GameState.Load, string.Empty, true);
 			} 
 			//если не последний уровень
-			else if (!Singleton<LevelController>.s_Instance.isLastLevel())
+			else if (!LevelController.s_Instance.isLastLevel())
 			{
 				isSceneLoaded = false;
 				SwitchGameState(GameState.Load, string.Empty, true);
-				Singleton<LevelController>.s_Instance.GoToNextLevel();
+				LevelController.s_Instance.GoToNextLevel();
 			}
 			//если последний уровень
 			else
 			{
 				SwitchGameState(GameState.Levels, string.Empty, true);
-				int localStars = Singleton<GameResultsController>.s_Instance.GetLocationSumResults(Singleton<LevelController>.s_Instance.GetActiveLocationId()).stars;
-				int localStarsToComplete = Singleton<LevelController>.s_Instance.GetActiveLocation().starsToComplete;
+				int localStars = GameResultsController.s_Instance.GetLocationSumResults(LevelController.s_Instance.GetActiveLocationId()).stars;
+				int localStarsToComplete = LevelController.s_Instance.GetActiveLocation().starsToComplete;
 				if (localStars < localStarsToComplete)
 				{
 					DialogMessageBox messageBox = GetGuiObject("DialogMessageBox").GetComponent<DialogMessageBox>();
@@ -971,9 +971,9 @@ namespace BralaDor.Controllers
 				}
 			}
 			//увеличиваем счетчик игры
-			Singleton<AdsController>.s_Instance.LevelCounterInc();
+			AdsController.s_Instance.LevelCounterInc();
 			//показываем полноэкранную рекламу
-			Singleton<AdsController>.s_Instance.ShowFullScreen(AdsType.Interstitial, true);
+			AdsController.s_Instance.ShowFullScreen(AdsType.Interstitial, true);
 
 		}
 
@@ -990,7 +990,7 @@ namespace BralaDor.Controllers
 			isSceneLoaded = false;
 
 			SwitchGameState(GameState.Load, string.Empty, true);
-			Singleton<LevelController>.s_Instance.RestartLevel();
+			LevelController.s_Instance.RestartLevel();
 
 		}
 
@@ -999,14 +999,14 @@ namespace BralaDor.Controllers
 		{
 			isSceneLoaded = false;
 			SwitchGameState(GameState.Load, string.Empty, true);
-			Singleton<LevelController>.s_Instance.GoToLevel(levelId);
+			LevelController.s_Instance.GoToLevel(levelId);
 		}
 
 		//скипаем панорамную заставку
 		public void StartLevel()
 		{
 			//инициируем обращение к камере для начала обработки уровня
-			Singleton<CameraController>.s_Instance.SwitchToGunCamera();
+			CameraController.s_Instance.SwitchToGunCamera();
 			Time.timeScale = 1f;
 			SwitchGameState(GameState.Game, string.Empty, true);
 		}
@@ -1015,7 +1015,7 @@ namespace BralaDor.Controllers
 		public void ShowLocations()
 		{
 			SwitchGameState(GameState.Locations, string.Empty, true);
-			Singleton<SoundController>.s_Instance.PlayMenuMusic();
+			SoundController.s_Instance.PlayMenuMusic();
 		}
 
 		//показываем меню выбора уровней
@@ -1023,7 +1023,7 @@ namespace BralaDor.Controllers
 		{
 			if (LocationId >= 0)
 			{
-				if (!Singleton<LevelController>.s_Instance.GoToLocation(LocationId)) //не вышло перейти к новой локации
+				if (!LevelController.s_Instance.GoToLocation(LocationId)) //не вышло перейти к новой локации
 				{
 					SwitchGameState(GameState.GameOver, string.Empty, true);
 					return;
@@ -1031,14 +1031,14 @@ namespace BralaDor.Controllers
 			}
 			SwitchGameState(GameState.Levels, string.Empty, true);
 			//включаем музыку меню
-			Singleton<SoundController>.s_Instance.PlayMenuMusic();
+			SoundController.s_Instance.PlayMenuMusic();
 		}
 
 		//показываем главное меню
 		public void ShowMenu()
 		{
 			SwitchGameState(GameState.Menu, string.Empty, true);
-			Singleton<SoundController>.s_Instance.PlayMenuMusic();
+			SoundController.s_Instance.PlayMenuMusic();
 		}
 
 		//показываем диалог настроек
@@ -1069,12 +1069,12 @@ namespace BralaDor.Controllers
 		public void ShowIntro()
 		{
 			SwitchGameState(GameState.Intro, string.Empty, true);
-			Singleton<SoundController>.s_Instance.PlayIntroMusic();
+			SoundController.s_Instance.PlayIntroMusic();
 		}
 
 		public void OnFire(GameObject bullet)
 		{
-			Singleton<CameraController>.s_Instance.SwitchToBulletCamera(bullet);
+			CameraController.s_Instance.SwitchToBulletCamera(bullet);
 			lastBullet = bullet;
 			// Shots are counted even with no bullet limit; the counter then goes negative but is
 			// never read in that case.
@@ -1088,22 +1088,22 @@ namespace BralaDor.Controllers
 			if (lastBullet == bullet)
 			{
 				lastBullet = null;
-				Singleton<CameraController>.s_Instance.SwitchToGunCamera();
+				CameraController.s_Instance.SwitchToGunCamera();
 				ResetCombo();
 			}
 		}
 
 		private void SetSkyBox()
 		{
-			Location location = Singleton<LevelController>.s_Instance.GetActiveLocation();
-			Singleton<CameraController>.s_Instance.SetSkyboxForAll(location.skyboxMaterial);
+			Location location = LevelController.s_Instance.GetActiveLocation();
+			CameraController.s_Instance.SetSkyboxForAll(location.skyboxMaterial);
 		}
 
 		//вызывается при каждой смене уровня
 		public void OnSceneChanged(Scene scene1, Scene newScene)
 		{
 			//если SceneSettings существует, то загружена очередная игровая сцена
-			if (Singleton<SceneSettings>.s_Instance)
+			if (SceneSettings.s_Instance)
 			{
 				//устанавлием панораму для уровня
 				SetSkyBox();
@@ -1113,9 +1113,9 @@ namespace BralaDor.Controllers
 				target = GetTargetsFromScene();
 				// A preset scene total takes precedence over summing the positive scores of
 				// destructible objects.
-				if (Singleton<SceneSettings>.s_Instance.sceneTotalScore > 0)
+				if (SceneSettings.s_Instance.sceneTotalScore > 0)
 				{
-					totalScore = Singleton<SceneSettings>.s_Instance.sceneTotalScore;
+					totalScore = SceneSettings.s_Instance.sceneTotalScore;
 				}
 				else
 				{
@@ -1144,7 +1144,7 @@ namespace BralaDor.Controllers
 				isLevelCompleted = false;
 
 				//выбираем музыку
-				Singleton<SoundController>.s_Instance.PlayRandomMusic();
+				SoundController.s_Instance.PlayRandomMusic();
 
 				//переключаем на панно
 				if (debugMode)
@@ -1156,7 +1156,7 @@ namespace BralaDor.Controllers
 					SwitchGameState(GameState.Preview, string.Empty, true);
 				}
 				//активируем перевод
-				Singleton<Lang>.s_Instance.TranslateTextFields();
+				Lang.s_Instance.TranslateTextFields();
 
 				//обновляем интерфейс в соответствии с новыми данными
 				ResetGameGUI();
@@ -1168,9 +1168,9 @@ namespace BralaDor.Controllers
 			else if (newScene.name.Equals(sceneCongratulationName)) 
 			{
 				//устанавливаем позицию для окончания сцены поздравлений
-				Singleton<CameraController>.s_Instance.SetPreviewCameraInitLocation(new Vector3(0, 30, 90), Quaternion.Euler(15.5f, -180, 0f));
-				Singleton<CameraController>.s_Instance.ResetPreviewCameraPosition();
-				Singleton<SoundController>.s_Instance.PlayCongratulationMusic();
+				CameraController.s_Instance.SetPreviewCameraInitLocation(new Vector3(0, 30, 90), Quaternion.Euler(15.5f, -180, 0f));
+				CameraController.s_Instance.ResetPreviewCameraPosition();
+				SoundController.s_Instance.PlayCongratulationMusic();
 
 				//включаем флаг
 				if (isShowGameCompleted)
@@ -1215,9 +1215,9 @@ namespace BralaDor.Controllers
 		//сохраняем результаты уровня
 		private void SaveResults(LevelResults curResults)
 		{
-			int loc = Singleton<LevelController>.s_Instance.GetActiveLocationId();
-			int level = Singleton<LevelController>.s_Instance.GetActiveLevelId();
-			LevelResults lastResults = Singleton<GameResultsController>.s_Instance.GetLevelResults(loc, level);
+			int loc = LevelController.s_Instance.GetActiveLocationId();
+			int level = LevelController.s_Instance.GetActiveLevelId();
+			LevelResults lastResults = GameResultsController.s_Instance.GetLevelResults(loc, level);
 
 			if (lastResults != null)
 			{
@@ -1243,7 +1243,7 @@ namespace BralaDor.Controllers
 				}
 				// The best count of destroyed targets is updated only on a run the GPGS controller
 				// counts as complete on stars.
-				if (Singleton<GPGSController>.s_Instance.IsStarsCompleted(curResults))
+				if (GPGSController.s_Instance.IsStarsCompleted(curResults))
 				{
 					lastResults.targets = (lastResults.targets < curResults.targets) ? curResults.targets : lastResults.targets;
 				}
@@ -1269,7 +1269,7 @@ namespace BralaDor.Controllers
 			lastResults.totalTargets = curResults.totalTargets;
 			lastResults.totalAims = curResults.totalAims;
 
-			Singleton<GameResultsController>.s_Instance.AddLevelResults(loc, level, lastResults, true);
+			GameResultsController.s_Instance.AddLevelResults(loc, level, lastResults, true);
 			Debug.Log("current:" + curResults);
 			Debug.Log("saved:" + lastResults);
 		}
@@ -1277,40 +1277,40 @@ namespace BralaDor.Controllers
 		//открываем новый уровень или локацию (если текущий уровень пройден успешно)
 		private void UnlockNew()
 		{
-			if (!Singleton<LevelController>.s_Instance.isLastLevel())
+			if (!LevelController.s_Instance.isLastLevel())
 			{
 				//отмечаем следующий уровень как дступный для игры
-				int locId = Singleton<LevelController>.s_Instance.GetActiveLocationId();
-				int nextLevel = Singleton<LevelController>.s_Instance.GetActiveLevelId() + 1;
+				int locId = LevelController.s_Instance.GetActiveLocationId();
+				int nextLevel = LevelController.s_Instance.GetActiveLevelId() + 1;
 				//не обновляем если уже был открыт с прежних игр
-				if (Singleton<GameResultsController>.s_Instance.GetLevelResults(locId, nextLevel) == null)
+				if (GameResultsController.s_Instance.GetLevelResults(locId, nextLevel) == null)
 				{
-					Singleton<GameResultsController>.s_Instance.AddLevelResults(locId, nextLevel, new LevelResults(), true);
+					GameResultsController.s_Instance.AddLevelResults(locId, nextLevel, new LevelResults(), true);
 				}
 			}
-			int localStars = Singleton<GameResultsController>.s_Instance.GetLocationSumResults(Singleton<LevelController>.s_Instance.GetActiveLocationId()).stars;
-			int localStarsToComplete = Singleton<LevelController>.s_Instance.GetActiveLocation().starsToComplete;
-			int locId2 = Singleton<LevelController>.s_Instance.GetActiveLocationId();
-			int levelId = Singleton<LevelController>.s_Instance.GetActiveLocationLevelCount() - 1;
+			int localStars = GameResultsController.s_Instance.GetLocationSumResults(LevelController.s_Instance.GetActiveLocationId()).stars;
+			int localStarsToComplete = LevelController.s_Instance.GetActiveLocation().starsToComplete;
+			int locId2 = LevelController.s_Instance.GetActiveLocationId();
+			int levelId = LevelController.s_Instance.GetActiveLocationLevelCount() - 1;
 			// A new location opens only when the star sum is enough and the location's last level
 			// has a positive score.
 			if (localStars >= localStarsToComplete &&
-				Singleton<GameResultsController>.s_Instance.GetLevelResults(locId2, levelId) != null &&
-				Singleton<GameResultsController>.s_Instance.GetLevelResults(locId2, levelId).score > 0
+				GameResultsController.s_Instance.GetLevelResults(locId2, levelId) != null &&
+				GameResultsController.s_Instance.GetLevelResults(locId2, levelId).score > 0
 				)
 			{
 				//отмечаем, что новая локация открылась
-				int newLocId = Singleton<LevelController>.s_Instance.GetActiveLocationId() + 1;
+				int newLocId = LevelController.s_Instance.GetActiveLocationId() + 1;
 				int nextLevelNewLoc = 0;
 				//если это последняя локация, то даем знать что игра закончена
-				if (Singleton<LevelController>.s_Instance.isLastLocation() && Singleton<GameResultsController>.s_Instance.GetLevelResults(newLocId, nextLevelNewLoc) == null)
+				if (LevelController.s_Instance.isLastLocation() && GameResultsController.s_Instance.GetLevelResults(newLocId, nextLevelNewLoc) == null)
 				{
 					isShowGameCompleted = true;
 				}
 				//не обновляем если уже был открыт с прежних игр
-				if (Singleton<GameResultsController>.s_Instance.GetLevelResults(newLocId, nextLevelNewLoc) == null)
+				if (GameResultsController.s_Instance.GetLevelResults(newLocId, nextLevelNewLoc) == null)
 				{
-					Singleton<GameResultsController>.s_Instance.AddLevelResults(newLocId, nextLevelNewLoc, new LevelResults(), true);
+					GameResultsController.s_Instance.AddLevelResults(newLocId, nextLevelNewLoc, new LevelResults(), true);
 					isShowLocationCompleted = true;
 				}
 			}
@@ -1343,12 +1343,12 @@ namespace BralaDor.Controllers
 
 		private void InitPreviewCameraController(Vector3 centerPosition, bool active, bool playing, float minDeltaR, float maxDeltaR)
 		{
-			PreviewController pc = Singleton<CameraController>.s_Instance.previewCamera.GetComponent<PreviewController>();
+			PreviewController pc = CameraController.s_Instance.previewCamera.GetComponent<PreviewController>();
 			pc.centerPoint = centerPosition;
 			// The orbit radius is the camera's rounded distance to the centre. It may move inward
 			// by minDeltaR and outward by maxDeltaR, e.g. a distance of 40 with 15 and 1 gives a
 			// range of 25 to 41.
-			float mag = Mathf.RoundToInt((Singleton<CameraController>.s_Instance.previewCamera.transform.position - centerPosition).magnitude);
+			float mag = Mathf.RoundToInt((CameraController.s_Instance.previewCamera.transform.position - centerPosition).magnitude);
 
 			pc.maxR = mag + maxDeltaR;
 			pc.minR = mag - minDeltaR;
