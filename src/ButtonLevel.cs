@@ -52,7 +52,7 @@ public class ButtonLevel : MonoBehaviour {
 			}
 			else
 			{
-				child.SetActive(i < stars ? true : false);						
+				child.SetActive(i < stars);						
 			}
 		}		
 	}

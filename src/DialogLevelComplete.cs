@@ -68,7 +68,7 @@ public class DialogLevelComplete : MonoBehaviour {
 
 	private void AddResultDetailItem(string title, string icon, string result)
 	{
-		GameObject go = Instantiate(resultDetailPrefab) as GameObject;
+		GameObject go = Instantiate(resultDetailPrefab);
 		RectTransform rt = go.GetComponent<RectTransform>();
 		rt.SetParent(resultDetailRoot.transform);
 		rt.localScale = Vector3.one;

@@ -27,7 +27,7 @@ public class ObjectDestructor : MonoBehaviour
         if (!GameController.s_Instance.activeObjects.Contains(obj))
         {
             Destroy(obj);
-            Debug.Log(string.Empty + obj + " destroyed");
+            Debug.Log(obj + " destroyed");
         }
     }
 }

@@ -50,7 +50,7 @@ public class PanelLevels : MonoBehaviour
 
 		for (int n=0; n < currentItem.levels.Length; n++)
 		{
-			GameObject go = Instantiate(prefab) as GameObject;
+			GameObject go = Instantiate(prefab);
 
 			RectTransform rectTransform = go.GetComponent<RectTransform>();
 			rectTransform.SetParent(panel.transform);

@@ -27,7 +27,7 @@ public class PanelLocations : MonoBehaviour
 
         for (int n = 0; n < locations.Length; n++)
         {
-            GameObject go = Instantiate(prefab) as GameObject;
+            GameObject go = Instantiate(prefab);
 
             RectTransform rectTransform = go.GetComponent<RectTransform>();
             rectTransform.SetParent(panel.transform);

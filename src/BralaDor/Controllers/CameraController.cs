@@ -209,12 +209,12 @@ namespace BralaDor.Controllers
         {
             // True whenever no bullet is followed, including while the preview or zoom camera is
             // shown.
-            return bullet ? false : true;
+            return !bullet;
         }
 
         public bool isZoomCamera()
         {
-            return activeCamera.Equals(zoomCamera) ? true : false;
+            return activeCamera.Equals(zoomCamera);
         }
 
         public Camera GetActiveCamera()

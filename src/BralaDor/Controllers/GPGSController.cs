@@ -230,7 +230,7 @@ namespace BralaDor.Controllers
                 // This is the share of the level's time used. For example, 12 of 100 gives 0.12,
                 // which earns the first two tiers. The totalTime check above keeps this from
                 // dividing by zero.
-                float percent = (float)levelResults.time / (float)levelResults.totalTime;
+                float percent = (float)levelResults.time / levelResults.totalTime;
 
                 if (percent <= 0.25f)
                 {
@@ -383,7 +383,7 @@ namespace BralaDor.Controllers
         public bool isConnected()
         {
             // Reflects the last sign-in callback, not Social.localUser.authenticated.
-            return (status == ConnectStatus.Connected) ? true : false;
+            return status == ConnectStatus.Connected;
         }
 
         public ConnectStatus GetConnectStatus()
@@ -422,7 +422,7 @@ namespace BralaDor.Controllers
         {
             // The totalTargets > 0 check guards the division. With the default of 100, every
             // target must be hit, so 9 of 10 (90) fails. All stars are required as well.
-            if (results.totalTargets > 0 && IsStarsCompleted(results) && ((float)results.targets / (float)results.totalTargets * 100.0f) >= TargetsCompletePercent)
+            if (results.totalTargets > 0 && IsStarsCompleted(results) && ((float)results.targets / results.totalTargets * 100.0f) >= TargetsCompletePercent)
             {
                 return true;
             }
@@ -433,7 +433,7 @@ namespace BralaDor.Controllers
         public bool IsStarsCompleted(LevelResults results)
         {
             // Requiring stars > 0 keeps a level whose totalStars is 0 from counting.
-            return (results.stars > 0 && results.stars >= results.totalStars) ? true : false;
+            return results.stars > 0 && results.stars >= results.totalStars;
         }
 
 

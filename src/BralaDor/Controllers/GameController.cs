@@ -797,7 +797,7 @@ namespace BralaDor.Controllers
 		{
 			// The result is truncated to a whole percent. If the total score is 0, the division
 			// gives NaN or infinity before the cast.
-			return (int)((float)GetScore() / (float)GetTotalScore() * 100);
+			return (int)((float)GetScore() / GetTotalScore() * 100);
 		}
 
 		//определяем количество набранных звездочек

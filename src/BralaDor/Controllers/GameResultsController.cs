@@ -60,11 +60,9 @@ namespace BralaDor.Controllers
 	   public LevelResults GetGameSumResults()
         {
             LevelResults gameSumResults = new LevelResults();
-            LevelResults locationSumResults;
             for (int i = 0; i < LevelController.s_Instance.locations.Length; i++)
             {
-                locationSumResults = GetLocationSumResults(i);
-                gameSumResults += locationSumResults;
+                gameSumResults += GetLocationSumResults(i);
             }
             return gameSumResults;
         }

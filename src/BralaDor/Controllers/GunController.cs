@@ -326,8 +326,7 @@ namespace BralaDor.Controllers {
 				playerGunFire.clip = soundGunFire;
 				playerGunFire.Play();
 				if (flashEffect != null) flashEffect.Play();
-				GameObject newBullet;
-				newBullet = Instantiate(bullet, gunpoit.position, gunpoit.rotation) as GameObject;
+				GameObject newBullet = Instantiate(bullet, gunpoit.position, gunpoit.rotation);
 				// The impulse is applied along the gunpoint's forward direction, so bullet speed
 				// scales with bulletForce and the projectile's Rigidbody mass.
 				newBullet.GetComponent<Rigidbody>().AddForce(gunpoit.forward * bulletForce, ForceMode.Impulse);

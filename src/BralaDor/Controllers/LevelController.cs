@@ -20,12 +20,12 @@ namespace BralaDor.Controllers
 		public bool isLastLevel()
 		{
 			// True when the active level is the last in the active location.
-			return (activeLevelId == locations[activeLocationId].levels.Length - 1) ? true : false;
+			return activeLevelId == locations[activeLocationId].levels.Length - 1;
 		}
 
 		public bool isLastLocation()
 		{
-			return (activeLocationId == locations.Length - 1) ? true : false;
+			return activeLocationId == locations.Length - 1;
 		}
 
 		public bool GoToLocation(int locationId)

@@ -125,7 +125,7 @@ namespace BralaDor.Targets
 			
 			if(particle)
 			{
-				ParticleSystem particleInstance = (ParticleSystem)Instantiate(particle, transform.position, Quaternion.identity);
+				ParticleSystem particleInstance = Instantiate(particle, transform.position, Quaternion.identity);
 				particleInstance.Play();
 				// The particle copy lives apart from this object and is removed after 10 seconds.
 				Destroy(particleInstance.gameObject, 10);

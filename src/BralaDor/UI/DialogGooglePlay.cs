@@ -33,7 +33,7 @@ namespace BralaDor.UI
 		
 		public void ConnectButtonStatus()
 		{
-			butConnect.interactable = GPGSController.s_Instance.isConnected() ? false : true;
+			butConnect.interactable = !GPGSController.s_Instance.isConnected();
 			
 			foreach(MaskableGraphic g in butConnect.GetComponentsInChildren<MaskableGraphic>())
 			{

@@ -98,17 +98,14 @@ namespace BralaDor.UI
         /// </summary>
         protected override void OnOk()
         {
-            float musicVolume = musicSlider.value;
-            float fxValume = fxSlider.value;
-
             // While the sound panel is not interactable the slider values are ignored, yet
             // settings are still saved.
             if (panelSound.interactable)
             {
-                GameSettingsController.s_Instance.SetMusicValue(musicVolume);
+                GameSettingsController.s_Instance.SetMusicValue(musicSlider.value);
                 GameSettingsController.s_Instance.ApplayMusicVolume();
 
-                GameSettingsController.s_Instance.SetFxValue(fxValume);
+                GameSettingsController.s_Instance.SetFxValue(fxSlider.value);
                 GameSettingsController.s_Instance.ApplayFxVolume();
             }
 
