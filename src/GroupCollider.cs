@@ -117,16 +117,16 @@ public class GroupCollider : MonoBehaviour
         var i = 0;
         // Angular step between neighbours; for 4 colliders it is 2π/4 ≈ 1.571 rad, placing them at
         // 0°, 90°, 180° and 270°.
-        var len = 2 * Mathf.PI / colliders.Count;
+        var angleStep = 2 * Mathf.PI / colliders.Count;
         var rPosition = Vector3.zero;
         foreach (var item in colliders)
         {
             item.size = size;
             item.center = center;
 
-            rPosition.x = radius * Mathf.Cos(len * i);
+            rPosition.x = radius * Mathf.Cos(angleStep * i);
             rPosition.y = 0;
-            rPosition.z = radius * Mathf.Sin(len * i);
+            rPosition.z = radius * Mathf.Sin(angleStep * i);
 
             item.transform.localPosition = rPosition;
 

@@ -77,12 +77,12 @@ public class PreviewController : Singleton<PreviewController>
 				SetPlaying(false);
 				//zoom
 				//calculate R diff
-				float angle = (tch.position - tch2.position).magnitude;
+				float distance = (tch.position - tch2.position).magnitude;
 				// This is the distance between the two touches in the previous frame, which the
 				// current distance is compared with.
-				float angle1 = (tch.position - tch.deltaPosition - tch2.position + tch2.deltaPosition).magnitude;
+				float previousDistance = (tch.position - tch.deltaPosition - tch2.position + tch2.deltaPosition).magnitude;
 				// A positive value means the fingers moved apart, which moves the camera forward.
-				float apartVel = (velocityDependsOnTouch) ? angle - angle1 : Mathf.Sign(angle - angle1);
+				float apartVel = (velocityDependsOnTouch) ? distance - previousDistance : Mathf.Sign(distance - previousDistance);
 				Vector3 vect = cam.transform.forward * apartVel * zoomVelocity * (useUnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime);
 
 				cam.transform.Translate(vect, Space.World);

@@ -278,12 +278,12 @@ namespace BralaDor.Controllers
 		private void InitSceneOutTrigger()
 		{
 			// The trigger is placed 5 units below the lower of the scene bottom and the out point.
-			float MAGIC_PADDING = 5.0f; // на что смещаемся вниз от базового положения
+			float padding = 5.0f; // на что смещаемся вниз от базового положения
 			if (sceneRootBounds.size.magnitude > 0)
 			{
 				SceneOutTrigger.transform.position = new Vector3(
 					SceneOutTrigger.transform.position.x,
-					Mathf.Min(sceneRootBounds.min.y, SceneOutPoint.transform.position.y) - MAGIC_PADDING, //смещаемся на размер прицела на камере
+					Mathf.Min(sceneRootBounds.min.y, SceneOutPoint.transform.position.y) - padding, //смещаемся на размер прицела на камере
 					SceneOutTrigger.transform.position.z
 				);
 			}
@@ -291,7 +291,7 @@ namespace BralaDor.Controllers
 			{
 				SceneOutTrigger.transform.position = new Vector3(
 					SceneOutTrigger.transform.position.x, 
-					SceneOutPoint.transform.position.y - MAGIC_PADDING, //смещаемся на размер прицела на камере
+					SceneOutPoint.transform.position.y - padding, //смещаемся на размер прицела на камере
 					SceneOutTrigger.transform.position.z
 				);
 			}
@@ -954,9 +954,9 @@ namespace BralaDor.Controllers
 			else
 			{
 				SwitchGameState(GameState.Levels, string.Empty, true);
-				int localStars = GameResultsController.s_Instance.GetLocationSumResults(LevelController.s_Instance.GetActiveLocationId()).stars;
-				int localStarsToComplete = LevelController.s_Instance.GetActiveLocation().starsToComplete;
-				if (localStars < localStarsToComplete)
+				int locationStars = GameResultsController.s_Instance.GetLocationSumResults(LevelController.s_Instance.GetActiveLocationId()).stars;
+				int locationStarsToComplete = LevelController.s_Instance.GetActiveLocation().starsToComplete;
+				if (locationStars < locationStarsToComplete)
 				{
 					DialogMessageBox messageBox = GetGuiObject("DialogMessageBox").GetComponent<DialogMessageBox>();
 					messageBox.Show(
@@ -1100,7 +1100,7 @@ namespace BralaDor.Controllers
 		}
 
 		//вызывается при каждой смене уровня
-		public void OnSceneChanged(Scene scene1, Scene newScene)
+		public void OnSceneChanged(Scene oldScene, Scene newScene)
 		{
 			//если SceneSettings существует, то загружена очередная игровая сцена
 			if (SceneSettings.s_Instance)
@@ -1288,15 +1288,15 @@ namespace BralaDor.Controllers
 					GameResultsController.s_Instance.AddLevelResults(locId, nextLevel, new LevelResults(), true);
 				}
 			}
-			int localStars = GameResultsController.s_Instance.GetLocationSumResults(LevelController.s_Instance.GetActiveLocationId()).stars;
-			int localStarsToComplete = LevelController.s_Instance.GetActiveLocation().starsToComplete;
-			int locId2 = LevelController.s_Instance.GetActiveLocationId();
-			int levelId = LevelController.s_Instance.GetActiveLocationLevelCount() - 1;
+			int locationStars = GameResultsController.s_Instance.GetLocationSumResults(LevelController.s_Instance.GetActiveLocationId()).stars;
+			int locationStarsToComplete = LevelController.s_Instance.GetActiveLocation().starsToComplete;
+			int activeLocationId = LevelController.s_Instance.GetActiveLocationId();
+			int lastLevelId = LevelController.s_Instance.GetActiveLocationLevelCount() - 1;
 			// A new location opens only when the star sum is enough and the location's last level
 			// has a positive score.
-			if (localStars >= localStarsToComplete &&
-				GameResultsController.s_Instance.GetLevelResults(locId2, levelId) != null &&
-				GameResultsController.s_Instance.GetLevelResults(locId2, levelId).score > 0
+			if (locationStars >= locationStarsToComplete &&
+				GameResultsController.s_Instance.GetLevelResults(activeLocationId, lastLevelId) != null &&
+				GameResultsController.s_Instance.GetLevelResults(activeLocationId, lastLevelId).score > 0
 				)
 			{
 				//отмечаем, что новая локация открылась

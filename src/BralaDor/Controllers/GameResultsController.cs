@@ -42,7 +42,7 @@ namespace BralaDor.Controllers
 		/// </summary>
 		public LevelResults GetLocationSumResults(int locationId)
 		{
-			LevelResults gameSumResults = new LevelResults();
+			LevelResults locationSumResults = new LevelResults();
 			// Throws if locationId is outside the locations array; there is no range check here.
 			Location location = LevelController.s_Instance.locations[locationId];
 			LevelResults levelResults;
@@ -51,10 +51,10 @@ namespace BralaDor.Controllers
 				levelResults = GetLevelResults(locationId, i);
 				if (levelResults != null)
 				{
-					gameSumResults += levelResults;
+					locationSumResults += levelResults;
 				}
 			}
-            return gameSumResults;
+            return locationSumResults;
         }
        // Игра
 	   public LevelResults GetGameSumResults()
