@@ -1,4 +1,4 @@
-// Tests job 6 and the rules under it: aiming, firing and the cameras, the velocity ramp and angle limits, and when a bullet ends.
+// Tests the gun and the rules under it: aiming, firing and the cameras, the velocity ramp and angle limits, and when a bullet ends.
 using BralaDor.Controllers;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Tests jobs 1-4: boot and intro, menu navigation, the location list and the level list.
+// Tests boot and intro, menu navigation, the location list and the level list.
 using System.IO;
 using System.Linq;
 using BralaDor.Controllers;

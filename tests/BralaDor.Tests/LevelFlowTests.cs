@@ -1,4 +1,4 @@
-// Tests jobs 5, 7 and 9: a level's load and preview, hits and score on the HUD, and the win with its results.
+// Tests a level's load and preview, hits and score on the HUD, and the win with its results.
 using System.Linq;
 using BralaDor.Controllers;
 using BralaDor.Targets;

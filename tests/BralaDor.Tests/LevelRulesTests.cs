@@ -1,4 +1,4 @@
-// Tests the rules under jobs 5, 7 and 9: stars, score limits, how a level ends, kept best results, unlocking and the timer text.
+// Tests the rules of a level: stars, score limits, how a level ends, kept best results, unlocking and the timer text.
 using BralaDor.Controllers;
 using BralaDor.Targets;
 using BralaDor.Utils;

@@ -1,4 +1,4 @@
-// Tests job 8 and the actions under it: each demo target doing what it says, the explosion's reach, generation in turn and the broken parts' colliders.
+// Tests the targets and the actions under them: each demo target doing what it says, the explosion's reach, generation in turn and the broken parts' colliders.
 using System.Linq;
 using BralaDor.Actions;
 using BralaDor.Controllers;
